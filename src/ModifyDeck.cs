@@ -168,11 +168,14 @@ namespace DeckLib
         {
             // Get next place to add card.
             card card = this.getTopCard(deck);
+            // Treats the sentinel's -1 as 0, then takes the slot after the top card.
+            card.index = Math.Max(card.index, 0) + 1;
             if (card.index < deck.Length)
             {
                 deck[card.index].suit = suit;
                 deck[card.index].face = face;
-                deck[card.index].index = card.index + 1;
+                deck[card.index].value = ((suit - 1) * 13) + face;
+                deck[card.index].index = card.index;
             }
             else return false;
             return true;

@@ -72,6 +72,20 @@ public class ModifyDeckTests
     }
 
     [Fact]
+    public void AddCardBySuitAndFaceLandsAboveTopCardAndRefusesFullPile()
+    {
+        card[] pile = new card[3];
+        pile[0].index = -1;
+        Assert.True(m.addCard(pile, 2, 5));
+        Assert.True(m.addCard(pile, 3, 7));
+        Assert.Equal(-1, pile[0].index);
+        Assert.Equal((1, 2, 5, 18), (pile[1].index, pile[1].suit, pile[1].face, pile[1].value));
+        card top = m.getTopCard(pile);
+        Assert.Equal((2, 3, 7, 33), (top.index, top.suit, top.face, top.value));
+        Assert.False(m.addCard(pile, 1, 1));
+    }
+
+    [Fact]
     public void TransferCardMovesTopCardFaceUpDownOrAsItIs()
     {
         card[] deck = m.MakeDeck(new card[53]);
