@@ -192,19 +192,17 @@ namespace DeckLib
 
         public void transferCard(card[] fromdeck, card[] todeck)
         {
-            // Adds before removing, so a full target pile still loses the card from the source,
-            // since addCard's result is ignored.
+            // Removes from the source only when addCard took the card, so a full target pile
+            // leaves both piles as they were.
             card card = getTopCard(fromdeck);
-            addCard(todeck, card);
-            removeTopCard(fromdeck);
+            if (addCard(todeck, card)) removeTopCard(fromdeck);
         }
 
         public void transferCard(card[] fromdeck, card[] todeck, bool vis)
         {
             card card = getTopCard(fromdeck);
             card.visible = vis;
-            addCard(todeck, card);
-            removeTopCard(fromdeck);
+            if (addCard(todeck, card)) removeTopCard(fromdeck);
         }
 
         public void flipCard(int index, card[] deck)

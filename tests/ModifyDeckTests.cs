@@ -105,6 +105,19 @@ public class ModifyDeckTests
     }
 
     [Fact]
+    public void TransferOntoFullPileLeavesBothPilesAsTheyWere()
+    {
+        card[] deck = m.MakeDeck(new card[53]);
+        card[] full = new card[2];
+        m.addCard(full, deck[1]);
+        card[] deckBefore = (card[])deck.Clone(), fullBefore = (card[])full.Clone();
+        m.transferCard(deck, full);
+        m.transferCard(deck, full, true);
+        Assert.Equal(deckBefore, deck);
+        Assert.Equal(fullBefore, full);
+    }
+
+    [Fact]
     public void FlipCardTurnsCardOverAndBack()
     {
         card[] deck = m.MakeDeck(new card[53]);
