@@ -34,7 +34,7 @@ namespace DeckLib
             Random random = new Random(seed);
 
             // change seed each time a card is created
-            seed = random.Next(seed);
+            seed = random.Next();
             random = new Random(seed);
 
             // Create a new card

@@ -37,6 +37,20 @@ public class ModifyDeckTests
     }
 
     [Fact]
+    public void ChainedSeedKeepsChangingAndGivesDifferentCards()
+    {
+        card[] d = new card[101];
+        int seed = 123456789;
+        for (int i = 1; i <= 100; i++)
+        {
+            int next = m.createCard(d, i, seed);
+            Assert.NotEqual(seed, next);
+            seed = next;
+        }
+        Assert.True(d.Skip(1).Select(c => c.value).Distinct().Count() > 1);
+    }
+
+    [Fact]
     public void GetTopCardGivesLastFilledSlotOrSentinel()
     {
         card[] deck = m.MakeDeck(new card[53]);
