@@ -140,6 +140,8 @@ namespace DeckLib
         {
             // get the reference for index to set zero
             card card = getTopCard(deck);
+            // An empty pile gives back its -1 sentinel and stays as it is.
+            if (card.index < 0) return card;
             // Clears the slot named by the card's own index, which matches its position only while
             // index equals slot number.
             deck[card.index].index = 0;
@@ -192,17 +194,18 @@ namespace DeckLib
 
         public void transferCard(card[] fromdeck, card[] todeck)
         {
-            // Removes from the source only when addCard took the card, so a full target pile
-            // leaves both piles as they were.
+            // Moves nothing from an empty pile (top index 0 or the -1 sentinel), and removes from
+            // the source only when addCard took the card, so a full target pile leaves both piles
+            // as they were.
             card card = getTopCard(fromdeck);
-            if (addCard(todeck, card)) removeTopCard(fromdeck);
+            if (card.index > 0 && addCard(todeck, card)) removeTopCard(fromdeck);
         }
 
         public void transferCard(card[] fromdeck, card[] todeck, bool vis)
         {
             card card = getTopCard(fromdeck);
             card.visible = vis;
-            if (addCard(todeck, card)) removeTopCard(fromdeck);
+            if (card.index > 0 && addCard(todeck, card)) removeTopCard(fromdeck);
         }
 
         public void flipCard(int index, card[] deck)

@@ -70,6 +70,9 @@ public class ModifyDeckTests
         Assert.Equal(top, m.removeTopCard(deck));
         Assert.Equal(new card(), deck[52]);
         Assert.Equal(deck[51], m.getTopCard(deck));
+        card[] empty = { new card { index = -1 } };
+        Assert.Equal(-1, m.removeTopCard(empty).index);
+        Assert.Equal(-1, empty[0].index);
     }
 
     [Fact]
@@ -115,6 +118,9 @@ public class ModifyDeckTests
         m.transferCard(deck, pile);
         Assert.True(m.getTopCard(pile).visible);
         Assert.Equal(3, m.getTopCard(pile).index);
+        card[] empty = { new card { index = -1 } };
+        m.transferCard(empty, deck);
+        m.transferCard(empty, deck, true);
         Assert.Equal(49, m.getTopCard(deck).index);
     }
 
